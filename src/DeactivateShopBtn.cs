@@ -1,0 +1,15 @@
+using UnityEngine;
+using garlavio.ad;
+public class DeactivateShopBtn : MonoBehaviour
+{
+
+	void Start ()
+	{
+		
+	}
+	
+	void Update ()
+	{
+		
+	}
+}

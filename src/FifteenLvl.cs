@@ -1,0 +1,38 @@
+using garlavio.ad;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class FifteenLvl : MonoBehaviour
+{
+
+    void Start ()
+    {
+        var nameScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+        string[] levelToInt;
+        var modeType = string.Empty;
+        if (nameScene.Contains("P"))
+        {
+            levelToInt = nameScene.Split('P');
+            modeType = "P";
+        }
+        else
+        {
+            levelToInt = nameScene.Split('K');
+            modeType = "K";
+        }
+        Debug.Log("AAAA:" + levelToInt[0]);
+        if (int.Parse(levelToInt[0]) < 10)
+        {
+            GetComponent<Button>().interactable = false;
+        }
+        else
+        {
+            transform.GetChild(1).gameObject.SetActive(false);
+        }
+    }
+    
+    void Update ()
+    {        
+
+    }
+}

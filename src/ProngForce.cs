@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Pushes and damages only Player-layer bodies. Each one must carry a BodyPart component.
+/// </summary>
+public class ProngForce : MonoBehaviour
+{
+    // Use this for initialization
+    [SerializeField] int damage = 10, force = 20000;
+    void OnCollisionEnter2D(Collision2D col)
+    {
+        if (col.gameObject.layer == LayerMask.NameToLayer("Player"))
+        {
+            // The vector is normalized, so the push always has magnitude force.
+            col.rigidbody.AddForce((Vector3.Reflect(col.transform.position,transform.position).normalized * force));
+            col.gameObject.GetComponent<BodyPart>().health -= damage;
+
+
+        }
+      
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class ResumeButton : MonoBehaviour
+{
+    Button button;
+
+    void Awake()
+    {
+        button = GetComponent<Button>();
+        button.onClick.AddListener(OnClick);
+    }
+
+    void OnClick()
+    {
+        GameController.instance.GameResume();
+    }
+}
