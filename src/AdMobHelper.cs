@@ -9,6 +9,7 @@ public class AdMobHelper : MonoBehaviour
     public string adBlock;
     public string banner;
     public string adBlockTest;
+    public string rewardedVideo;
     public InterstitialAd interstitial;
     public RewardBasedVideoAd rewardBasedVideo;
     public BannerView bannerView;
@@ -31,6 +32,7 @@ public class AdMobHelper : MonoBehaviour
         adBlock = "YOUR_INTERSTITIAL_AD_UNIT_ID";
         adBlockTest = "YOUR_TEST_INTERSTITIAL_AD_UNIT_ID";
         banner = "YOUR_BANNER_AD_UNIT_ID";
+        rewardedVideo = "YOUR_REWARDED_VIDEO_AD_UNIT_ID";
 
         rewardBasedVideo = RewardBasedVideoAd.Instance;
         rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
@@ -40,6 +42,8 @@ public class AdMobHelper : MonoBehaviour
         // The banner is built once here; RequestBanner only loads into it.
         bannerView = new BannerView(banner, AdSize.Banner , 
                     AdPosition.Bottom);
+
+        RequestBasedVideo();
     }
 
     public void RequestAD(bool autoshow)
@@ -62,7 +66,10 @@ public class AdMobHelper : MonoBehaviour
         }
     }
 
-    public void RequestBasedVideo() {}
+    public void RequestBasedVideo()
+    {
+        rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), rewardedVideo);
+    }
 
     private void Interstitial_OnAdClosed(object sender, EventArgs e)
     {
@@ -104,8 +111,15 @@ public class AdMobHelper : MonoBehaviour
         bannerView.Hide();
     }
 
-    public void PlayAdToMoney(){}
+    public void PlayAdToMoney()
+    {
+        rewardBasedVideo.Show();
+    }
 
-    public void HandleRewardBasedVideoRewarded(object sender, Reward args) {}
+    public void HandleRewardBasedVideoRewarded(object sender, Reward args)
+    {
+        garlavio.ad.AdsMaster.Rewarded();
+        RequestBasedVideo();
+    }
     
 }

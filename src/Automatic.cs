@@ -30,6 +30,7 @@ public class Automatic : Weapon
     {
 
         Button shootingBtn = GameObject.FindGameObjectWithTag("ShootBtn").GetComponent<Button>();
+        shootingBtn.onClick.AddListener(Shoot);
 
 
 

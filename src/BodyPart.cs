@@ -113,6 +113,7 @@ public class BodyPart : MonoBehaviour {
         Debug.Log("2SOS");
         if (allowGetDamage && GameController.instance.xRay.currentState == XRay.state.off)
         {
+            float healthBefore = health;
             if (allowXRay)
             {
                 if ((collision.relativeVelocity.magnitude > 80) && GameController.instance.xRay.currentState == XRay.state.off)
@@ -138,6 +139,15 @@ public class BodyPart : MonoBehaviour {
                 int smag = ((int)collision.relativeVelocity.magnitude * (collision.gameObject.CompareTag("VeryDamage") ? 3 : 1));
                 smag = ((int)collision.relativeVelocity.magnitude * (collision.gameObject.CompareTag("ProngerDamage") ? 5 : 1));//effect
                 health -= smag;
+            }
+
+            // The player's lost health is the level's score; a character's own health falls too.
+            if (health < healthBefore)
+            {
+                if (gameObject.layer == 8)
+                    GameController.instance.Score += (int)(healthBefore - health);
+                if (charParams != null)
+                    charParams.Damage(damage);
             }
 
 

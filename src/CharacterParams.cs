@@ -43,6 +43,7 @@ public class CharacterParams : MonoBehaviour
 		{
 			Randomize();
 		}
+		Resize();
         if (tag == "AI")
         {
             switch (GameSettings.Instance.difficult)

@@ -130,7 +130,7 @@ public class CursorController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Runs i from 1 to maxNumber - 1 (1..7 for masks and shirts, 1..4 for pants). Items saved as
+    /// Runs i from 1 to maxNumber (1..8 for masks and shirts, 1..5 for pants). Items saved as
     /// "&lt;i&gt;_MASK", "&lt;i&gt;_BODY" or "&lt;i&gt;_PANT" = 1 have their price hidden.
     /// </summary>
     public void UpdateShop()
@@ -138,22 +138,22 @@ public class CursorController : MonoBehaviour {
         if(currentState == GameState.Head)
         {
             maxNumber = 8;
-            for(int i = 1; i < maxNumber; i++)
+            for(int i = 1; i <= maxNumber; i++)
             {
                 if (PlayerPrefs.GetInt(i + "_MASK") == 1)
                 {
-                    GarderobeUI.instance.PriceDisable(i);
+                    GarderobeUI.instance.PriceDisable(i, currentState);
                 }
             }
         }
         if (currentState == GameState.Body)
         {
             maxNumber = 8;
-            for (int i = 1; i < maxNumber; i++)
+            for (int i = 1; i <= maxNumber; i++)
             {
                 if (PlayerPrefs.GetInt(i + "_BODY") == 1)
                 {
-                    GarderobeUI.instance.PriceDisable(i);
+                    GarderobeUI.instance.PriceDisable(i, currentState);
                 }
             }
         }
@@ -161,11 +161,11 @@ public class CursorController : MonoBehaviour {
         if (currentState == GameState.Pants)
         {
             maxNumber = 5;
-            for (int i = 1; i < maxNumber; i++)
+            for (int i = 1; i <= maxNumber; i++)
             {
                 if (PlayerPrefs.GetInt(i + "_PANT") == 1)
                 {
-                    GarderobeUI.instance.PriceDisable(i);
+                    GarderobeUI.instance.PriceDisable(i, currentState);
                 }
             }
         }

@@ -36,11 +36,12 @@ public class GarderobeUI : MonoBehaviour
     }
 
     /// <summary>
-    /// A hidden price text is how the buy methods know a mask is owned.
+    /// A hidden price text is how the buy methods know an item of the category is owned.
     /// </summary>
-    public void PriceDisable(int i) 
+    public void PriceDisable(int i, CursorController.GameState category) 
     {
-        masks[i].GetComponentInChildren<Text>().enabled = false;
+        List<GameObject> items = category == CursorController.GameState.Head ? masks : category == CursorController.GameState.Body ? bodys : pants;
+        items[i].GetComponentInChildren<Text>().enabled = false;
     }
 
     public void BuyAndEuqMask(int i)

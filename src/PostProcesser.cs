@@ -9,6 +9,10 @@ public class PostProcesser : MonoBehaviour
 
     private void Awake()
     {
+        postProcess = GetComponent<PostProcessingBehaviour>();
+        volume = GetComponent<VolumetricLightRenderer>();
+        GameSettings.Instance.updateSettings.AddListener(UpdateSettings);
+        UpdateSettings();
     }
 
     /// <summary>

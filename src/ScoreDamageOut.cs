@@ -25,10 +25,10 @@ public class ScoreDamageOut : MonoBehaviour
 
     IEnumerator IscoreDamageOut()
     {
-        for (float i = 0f; i <= 1f; i+=0.01f)
+        for (int i = 0; i <= 100; i++)
         {
             // The text reads Score at every frame, so a score that changes mid-count is reflected.
-            text.text = LanguageManager.Instance.GetTextValue("SCORE DAMAGE") + ":" + (int)(GameController.instance.Score * i);
+            text.text = LanguageManager.Instance.GetTextValue("SCORE DAMAGE") + ":" + GameController.instance.Score * i / 100;
             yield return null;
         }
     }
