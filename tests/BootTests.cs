@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Scenes;
 
 public class BootTests : Play
 {

@@ -1,5 +1,5 @@
 // The tests' one helper: each test starts in a new world (Host.Reset), builds its objects as a scene
-// holds them, and steps frames as Unity's player loop would.
+// holds them (Scenes.Obj, from the example), and steps frames as Unity's player loop would.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -19,13 +19,6 @@ public abstract class Play
     {
         Host.RegisterScene(name, build);
         SceneManager.LoadScene(name);
-    }
-
-    protected static GameObject Obj(string name, GameObject parent = null)
-    {
-        GameObject go = new GameObject(name);
-        if (parent != null) go.transform.SetParent(parent.transform, false);
-        return go;
     }
 
     protected static void Seconds(float seconds)
