@@ -86,7 +86,8 @@ namespace GoogleMobileAds.Api
 
     public class RewardBasedVideoAd : LoadableAd
     {
-        public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
+        public static RewardBasedVideoAd Instance { get; private set; } = new RewardBasedVideoAd();
+        internal static void Reset() { Instance = new RewardBasedVideoAd(); }
         public event EventHandler<Reward> OnAdRewarded;
         public event EventHandler<EventArgs> OnAdClosed;
         public void LoadAd(AdRequest request, string adUnitId) { Load(); }

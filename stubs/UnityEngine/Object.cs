@@ -38,6 +38,9 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) { return Host.Clone((GameObject)original); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
+
+        /// <summary>The components of type T on active objects of the scene.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Component { return Host.Live<T>().ToArray(); }
     }
 
     public sealed class GameObject : Object

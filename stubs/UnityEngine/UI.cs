@@ -19,7 +19,12 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void Invoke() { foreach (UnityAction l in listeners.ToArray()) l(); }
+        /// <summary>Skips listeners whose object has been destroyed, as Unity does.</summary>
+        public void Invoke()
+        {
+            foreach (UnityAction l in listeners.ToArray())
+                if (!(l.Target is Object) || (Object)l.Target) l();
+        }
     }
 }
 
