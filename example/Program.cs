@@ -35,11 +35,16 @@ public static class Scenes
     public static void MainMenuKiller()
     {
         Obj("GameController").AddComponent<GameController>();
-        GameObject level = Obj("1K");
-        levelButton = level.AddComponent<Button>();
-        Obj("Label", level).AddComponent<Text>().text = "1";
-        Obj("Lock", level).AddComponent<Image>();
-        level.AddComponent<LevelButton>();
+        levelButton = LevelButton("1K");
+    }
+
+    public static Button LevelButton(string level)
+    {
+        GameObject button = Obj(level);
+        Obj("Label", button).AddComponent<Text>().text = level;
+        Obj("Lock", button).AddComponent<Image>();
+        button.AddComponent<LevelButton>();
+        return button.AddComponent<Button>();
     }
 
     public static void Level()
