@@ -130,10 +130,7 @@ namespace UnityEngine.SceneManagement
         public string name { get; internal set; }
     }
 
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; internal set; }
-    }
+    public class AsyncOperation : YieldInstruction { }
 
     /// <summary>Scenes are built by the builders the host registered (Host.RegisterScene).</summary>
     public static class SceneManager
@@ -146,9 +143,8 @@ namespace UnityEngine.SceneManagement
         /// <summary>Loads at the next frame.</summary>
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
-            AsyncOperation operation = new AsyncOperation();
-            Host.Later(() => { Host.LoadScene(sceneName); operation.isDone = true; });
-            return operation;
+            Host.Later(() => Host.LoadScene(sceneName));
+            return new AsyncOperation();
         }
     }
 }
