@@ -141,14 +141,10 @@ public class BodyPart : MonoBehaviour {
                 health -= smag;
             }
 
-            // The player's lost health is the level's score; a character's own health falls too.
-            if (health < healthBefore)
-            {
-                if (gameObject.layer == 8)
-                    GameController.instance.Score += (int)(healthBefore - health);
-                if (charParams != null)
-                    charParams.Damage(damage);
-            }
+            // The player's lost health is the level's score.
+            bool hurt = health < healthBefore;
+            if (hurt && gameObject.layer == 8)
+                GameController.instance.Score += (int)(healthBefore - health);
 
 
             if (health <= 0)
@@ -183,6 +179,10 @@ public class BodyPart : MonoBehaviour {
 
 
             }
+
+            // A character's own health falls too, after the break-off, so a dead one's parts leave layer 9.
+            if (hurt && charParams != null)
+                charParams.Damage(damage);
 
             if (collision.relativeVelocity.magnitude > 30 && !menu)
             {

@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Slow motion after a hard hit: 30% speed for 1 s of real time.
+/// Slow motion after a hard hit: 30% speed for 1 s of real time; a pause taken meanwhile holds.
 /// </summary>
 public class BulletTime : MonoBehaviour
 {
@@ -15,6 +15,7 @@ public class BulletTime : MonoBehaviour
     {
         Time.timeScale = 0.3f;
         yield return new WaitForSecondsRealtime(1f);
-        Time.timeScale = 1;
+        if (GameController.instance.currentState != GameController.GameState.Pause)
+            Time.timeScale = 1;
     }
 }

@@ -14,6 +14,7 @@ public class ProngForce : MonoBehaviour
             // The vector is normalized, so the push always has magnitude force.
             col.rigidbody.AddForce((Vector3.Reflect(col.transform.position,transform.position).normalized * force));
             col.gameObject.GetComponent<BodyPart>().health -= damage;
+            GameController.instance.Score += damage;
 
 
         }

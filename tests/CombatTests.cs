@@ -138,7 +138,9 @@ public class CombatTests : Play
         Assert.InRange(d.y, 0, 15);
 
         c.head.GetComponent<BodyPart>().damage = p.health;
+        c.head.GetComponent<BodyPart>().health = 1;
         Host.Collide(c.head.gameObject, new Collision2D(Obj("Rock"), new Vector2(0, 20)));
+        Assert.Equal(0, c.head.gameObject.layer);
         Assert.False(c.head.GetComponent<HingeJoint2D>().enabled || c.spineUpper.GetComponent<SpringJoint2D>().enabled
             || c.leftLegUpper.GetComponent<BodyPart>().activedPart);
         Assert.Equal(1, a.killedEnemys);

@@ -217,6 +217,7 @@ public class LevelTests : Play
         prong.transform.position = new Vector3(0, 1, 0);
         Host.Collide(prong.AddComponent<ProngForce>().gameObject, new Collision2D(body.gameObject, Vector2.zero));
         Assert.Equal(140, body.health);
+        Assert.Equal(50, GameController.instance.Score);
         Assert.Equal(20000 * Time.fixedDeltaTime, body.GetComponent<Rigidbody2D>().velocity.x, 1);
     }
 
@@ -361,7 +362,9 @@ public class LevelTests : Play
             menu.gameObject.AddComponent<MainMenuButton>();
         });
 
+        GameController.instance.gameObject.AddComponent<BulletTime>().Bullet();
         pause.onClick.Invoke();
+        Seconds(1.1f);
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(GameController.GameState.Pause, GameController.instance.currentState);
         resume.onClick.Invoke();
