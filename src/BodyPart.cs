@@ -84,6 +84,7 @@ public class BodyPart : MonoBehaviour {
                     connectJoint.enabled = true;
                     connectJoint.connectedBody = collision.gameObject.GetComponent<Rigidbody2D>();
                     Zacep.instance.fadeOutImage();
+                    break;
                 }
             }
         }
@@ -114,6 +115,7 @@ public class BodyPart : MonoBehaviour {
         if (allowGetDamage && GameController.instance.xRay.currentState == XRay.state.off)
         {
             float healthBefore = health;
+            XRayCompl = false;
             if (allowXRay)
             {
                 if ((collision.relativeVelocity.magnitude > 80) && GameController.instance.xRay.currentState == XRay.state.off)
@@ -129,6 +131,7 @@ public class BodyPart : MonoBehaviour {
                     GameController.instance.xRay.PlayXRay(transform);
                     StopAllCoroutines();
                     StartCoroutine(IXRay());
+                    if (flagConnect) StartCoroutine(ICooldownConnect());
                     XRayCompl = true;
                 }
             }
@@ -136,6 +139,7 @@ public class BodyPart : MonoBehaviour {
             {
                 StopAllCoroutines();
                 StartCoroutine(Damage());
+                if (flagConnect) StartCoroutine(ICooldownConnect());
                 int smag = ((int)collision.relativeVelocity.magnitude * (collision.gameObject.CompareTag("VeryDamage") ? 3 : 1));
                 smag = ((int)collision.relativeVelocity.magnitude * (collision.gameObject.CompareTag("ProngerDamage") ? 5 : 1));//effect
                 health -= smag;

@@ -17,7 +17,7 @@ public class Bullet : MonoBehaviour {
 
                 // Places the spark half a unit out from the first contact, along its normal.
                 spark.transform.position = collision.contacts[0].point + collision.contacts[0].normal / 2;
-                spark.transform.rotation = Quaternion.LookRotation(collision.contacts[0].point, collision.contacts[0].normal);
+                spark.transform.rotation = Quaternion.LookRotation(Vector3.forward, collision.contacts[0].normal);
                 Destroy(spark, 2);
             }
         }

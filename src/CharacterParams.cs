@@ -50,9 +50,11 @@ public class CharacterParams : MonoBehaviour
             {
                 case 0:
                     health = health / 2;
+                    maxHealth = maxHealth / 2;
                     break;
                 case 2:
                     health = health * 2;
+                    maxHealth = maxHealth * 2;
                     break;
                 default:
                     break;

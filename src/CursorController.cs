@@ -45,9 +45,9 @@ public class CursorController : MonoBehaviour {
         else if(curentNumber < maxNumber)
         {
             if (currentElement == head)
-                currentElement.transform.localPosition = new Vector2(currentElement.transform.localPosition.x - (355 +10), gameObject.transform.localPosition.y);
+                currentElement.transform.localPosition = new Vector2(currentElement.transform.localPosition.x - (355 +10), currentElement.transform.localPosition.y);
             else
-                currentElement.transform.localPosition = new Vector2(currentElement.transform.localPosition.x - (355+5), gameObject.transform.localPosition.y);
+                currentElement.transform.localPosition = new Vector2(currentElement.transform.localPosition.x - (355+5), currentElement.transform.localPosition.y);
         }
             
         
@@ -71,9 +71,9 @@ public class CursorController : MonoBehaviour {
         else if (curentNumber > 1)
         {
             if (currentElement == head)
-                currentElement.transform.localPosition = new Vector2(currentElement.transform.localPosition.x + (355 + 10), gameObject.transform.localPosition.y);
+                currentElement.transform.localPosition = new Vector2(currentElement.transform.localPosition.x + (355 + 10), currentElement.transform.localPosition.y);
             else
-                currentElement.transform.localPosition = new Vector2(currentElement.transform.localPosition.x + (355 + 5), gameObject.transform.localPosition.y);
+                currentElement.transform.localPosition = new Vector2(currentElement.transform.localPosition.x + (355 + 5), currentElement.transform.localPosition.y);
 
         }
            

@@ -34,7 +34,7 @@ public class PlayerAnimatorController : MonoBehaviour
         rigidbodyTwo = transform.GetChild(1).GetComponent<Rigidbody2D>();
         // The upgrade level widens the aim limits, e.g. Range 2 gives 0.1 on each side.
         diapArrow = PlayerPrefs.GetInt("Range") * 0.05f;
-        forceAbill = (PlayerPrefs.GetInt("Speed") + 1 )/ 10;
+        forceAbill = (PlayerPrefs.GetInt("Speed") + 1 )/ 10f;
         push = false;
     }
 

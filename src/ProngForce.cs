@@ -11,8 +11,8 @@ public class ProngForce : MonoBehaviour
     {
         if (col.gameObject.layer == LayerMask.NameToLayer("Player"))
         {
-            // The vector is normalized, so the push always has magnitude force.
-            col.rigidbody.AddForce((Vector3.Reflect(col.transform.position,transform.position).normalized * force));
+            // Away from the prong, normalized, so the push always has magnitude force.
+            col.rigidbody.AddForce(((col.transform.position - transform.position).normalized * force));
             col.gameObject.GetComponent<BodyPart>().health -= damage;
             GameController.instance.Score += damage;
 

@@ -16,7 +16,7 @@ public class SpringCollision : MonoBehaviour
             Debug.Log("CollisionSpring");
             gameObject.GetComponent<Animator>().Play("SpringAnim");
             // At z = 0 the push is straight up. At z = 90 it is (-0.5, 0), to the left. At z = 270
-            // it is (1.5, 1) before normalizing. The third component is position z, so a non-zero
+            // it is (0.5, 0), to the right. The third component is position z, so a non-zero
             // z shrinks the 2D push below 20000.
             if (transform.eulerAngles.z <= 180)
             {
@@ -27,7 +27,7 @@ public class SpringCollision : MonoBehaviour
             }
             else
             {
-                col.rigidbody.AddForce(new Vector3(transform.eulerAngles.z / 180, transform.eulerAngles.z / 270, transform.position.z).normalized * 20000);
+                col.rigidbody.AddForce(new Vector3((360 - transform.eulerAngles.z) / 180, 1 - (360 - transform.eulerAngles.z) / 90, transform.position.z).normalized * 20000);
                 end = true;
                 StartCoroutine(IRestartSpring());
             }

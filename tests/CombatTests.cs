@@ -284,6 +284,10 @@ public class CombatTests : Play
         Seconds(0.6f);
         Host.Collide(spring.gameObject, hit);
         Assert.Equal(800, rb.velocity.y, 2);
+        spring.transform.eulerAngles = new Vector3(0, 0, 350);
+        Seconds(0.6f);
+        Host.Collide(spring.gameObject, hit);
+        Assert.Equal(25, rb.velocity.x, 0);
 
         var near = Body(3);
         var far = Body(150);

@@ -172,7 +172,7 @@ public class EconomyTests : Play
             strips[2].SetActive(false);
             cursor = Obj("Cursor").AddComponent<CursorController>()
                 .Set("head", strips[0]).Set("body", strips[1]).Set("pants", strips[2]).Set("currentElement", strips[0]);
-            cursor.transform.localPosition = new Vector3(-355, 0, 0);
+            cursor.transform.localPosition = new Vector3(-355, -50, 0);
         });
         Host.Frame();
         return cursor;
@@ -221,7 +221,7 @@ public class EconomyTests : Play
         open[k]();
         for (int n = 0; n < 20; n++) cursor.moveNext();
         Assert.Equal(355, cursor.transform.localPosition.x);
-        Assert.Equal(-(last - 3) * step, strips[k].transform.localPosition.x);
+        Assert.Equal(new Vector3(-(last - 3) * step, 0, 0), strips[k].transform.localPosition);
 
         PlayerPrefs.SetInt("Money", price - 1);
         cursor.BuyElemnt();
@@ -235,7 +235,7 @@ public class EconomyTests : Play
 
         for (int n = 0; n < 20; n++) cursor.movePrev();
         Assert.Equal(-355, cursor.transform.localPosition.x);
-        Assert.Equal(0, strips[k].transform.localPosition.x);
+        Assert.Equal(Vector3.zero, strips[k].transform.localPosition);
 
         cursor = Wardrobe();
         open = Tabs(cursor);

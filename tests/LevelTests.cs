@@ -173,8 +173,12 @@ public class LevelTests : Play
         Assert.Equal(3, player.arrow.transform.localRotation.eulerAngles.z, 1);
 
         Host.Key(KeyCode.Space, true);
+        ProgressForce.instance.barImage.fillAmount = 0.5f;
         Host.Frame();
         Assert.True(player.GetComponent<Animator>().GetBool("Jumping"));
+        player.GetComponent<Animator>().Play("Jump");
+        Host.Frame();
+        Assert.True(body.GetComponent<Rigidbody2D>().velocity.x > 0);
         GameObject end = Obj("End");
         end.tag = "End";
         Host.Trigger(body.gameObject, end.AddComponent<BoxCollider2D>());
@@ -214,7 +218,7 @@ public class LevelTests : Play
 
         body.transform.position = new Vector3(1, 0, 0);
         GameObject prong = Obj("Prong");
-        prong.transform.position = new Vector3(0, 1, 0);
+        prong.transform.position = new Vector3(-1, 0, 0);
         Host.Collide(prong.AddComponent<ProngForce>().gameObject, new Collision2D(body.gameObject, Vector2.zero));
         Assert.Equal(140, body.health);
         Assert.Equal(50, GameController.instance.Score);
@@ -265,6 +269,15 @@ public class LevelTests : Play
         Assert.Equal(XRay.state.off, GameController.instance.xRay.currentState);
         Hit(body, 50);
         Assert.Equal(100, body.health);
+
+        body.health = 1000;
+        body.allowXRay = true;
+        body.xRaySprite = head.xRaySprite;
+        Seconds(3);
+        Hit(body, 81);
+        Seconds(1.1f);
+        Hit(body, 50);
+        Assert.Equal(1000 - 486 - 50, body.health);
     }
 
     [Fact]
@@ -274,8 +287,10 @@ public class LevelTests : Play
         HingeJoint2D hinge = null;
         Image zacep = null;
         GameObject bar = null;
+        Register();
         Scene("1K", () =>
         {
+            Obj("Game").AddComponent<GameController>().xRay = Obj("XRay").AddComponent<XRay>();
             zacep = Obj("Zacep").AddComponent<Image>();
             zacep.gameObject.AddComponent<Zacep>();
             GameObject part = Obj("Hand_Lower");
@@ -301,6 +316,12 @@ public class LevelTests : Play
         Host.Collide(hand.gameObject, new Collision2D(bar, Vector2.zero));
         Assert.False(hinge.enabled);
         Seconds(0.2f);
+        Host.Collide(hand.gameObject, new Collision2D(bar, Vector2.zero));
+        Assert.True(hinge.enabled);
+
+        hand.disconnectHingeJoint();
+        Host.Collide(hand.gameObject, new Collision2D(bar, new Vector2(0, 20)));
+        Seconds(0.6f);
         Host.Collide(hand.gameObject, new Collision2D(bar, Vector2.zero));
         Assert.True(hinge.enabled);
     }
