@@ -17,6 +17,6 @@ public class CameraStabiliz : MonoBehaviour
 
         transform.localPosition = stab;
         // Resetting rotation keeps the parent's spin from tilting this.
-        transform.rotation = Quaternion.Euler(0, 0, 0);
+        transform.rotation = Quaternion.identity;
     }
 }

@@ -42,7 +42,7 @@ public class ChangePlayer : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if ((int)statePlayer == 0)
+        if (statePlayer == state.Idle)
         {
      
             player.transform.GetChild((int)statePlayer).gameObject.SetActive(true);
@@ -215,7 +215,7 @@ public class ChangePlayer : MonoBehaviour
     {
         if (!ProgressForce.instance.over)
         {
-            if ((int)statePlayer < 10)
+            if (statePlayer < state.Bike)
             {
                 statePlayer = statePlayer + 1;
             }
