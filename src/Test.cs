@@ -11,7 +11,7 @@ public class Test : MonoBehaviour, IPointerUpHandler, IPointerDownHandler
     [SerializeField]
     private string rotationDir;
 
-    bool flag;
+    bool pressed;
 
     void Start()
     {
@@ -19,7 +19,7 @@ public class Test : MonoBehaviour, IPointerUpHandler, IPointerDownHandler
     }
     public void OnPointerDown(PointerEventData eventData)
     {
-        flag = true;
+        pressed = true;
 
     }
     private void Update()
@@ -27,14 +27,14 @@ public class Test : MonoBehaviour, IPointerUpHandler, IPointerDownHandler
         switch (rotationDir)
         {
             case "i":
-                if (flag)
+                if (pressed)
                 {
                     GameController.instance.currentController.arrowInc();
                 }
 
                 break;
             case "d":
-                if (flag)
+                if (pressed)
                 {
                     GameController.instance.currentController.arrowDec();
                 }
@@ -44,7 +44,7 @@ public class Test : MonoBehaviour, IPointerUpHandler, IPointerDownHandler
     public void OnPointerUp(PointerEventData eventData)
     {
         // Releasing the pointer stops the repeated calls.
-        flag = false;
+        pressed = false;
     }
 
 

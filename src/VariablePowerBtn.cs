@@ -5,24 +5,24 @@ using UnityEngine.UI;
 public class VariablePowerBtn : MonoBehaviour, IPointerDownHandler, IPointerUpHandler {
 
     
-    bool flag = false;
+    bool pressed = false;
 
     public void OnPointerDown(PointerEventData eventData)
     {
         
-        flag = true;
+        pressed = true;
     }
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        flag = false;
+        pressed = false;
         GameController.instance.player.GetComponent<PlayerAnimatorController>().running();
         ProgressForce.instance.FadeForceBar();
     }
 
     void Update()
     {
-        if (flag)
+        if (pressed)
         {
             ProgressForce.instance.ChangeForce();
         }
