@@ -22,7 +22,6 @@ public class Activate : MonoBehaviour {
     }
     public IEnumerator IdeAlpha(CanvasGroup barImage)
     {
-        float colorReference = barImage.alpha;
         for (float i = 1f; i >= 0f; i -= 0.05f)
         {
             barImage.alpha = i;
@@ -34,7 +33,6 @@ public class Activate : MonoBehaviour {
      public IEnumerator Ialpha(CanvasGroup barImage)
     {
         GetComponent<CanvasGroup>().blocksRaycasts=true;
-        float colorReference = barImage.alpha;
         for (float i = 0f; i <= 1f; i += 0.05f)
         {
             barImage.alpha = i;

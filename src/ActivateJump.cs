@@ -87,7 +87,6 @@ public class ActivateJump : MonoBehaviour
 
     public IEnumerator Alpha(CanvasGroup barImage)
     {
-        var startBarSize = barImage.alpha;
         
         for (float i = 0; i <= 1; i += 0.05f)
         {

@@ -162,7 +162,7 @@ public class BodyPart : MonoBehaviour {
                 }
                 activedPart = false;
 
-                if (transform.parent.transform.childCount <= 2)
+                if (transform.parent.childCount <= 2)
                 {
                     if (transform.parent.GetChild(0).gameObject == gameObject )
                     {

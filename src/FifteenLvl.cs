@@ -9,16 +9,13 @@ public class FifteenLvl : MonoBehaviour
     {
         var nameScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
         string[] levelToInt;
-        var modeType = string.Empty;
         if (nameScene.Contains("P"))
         {
             levelToInt = nameScene.Split('P');
-            modeType = "P";
         }
         else
         {
             levelToInt = nameScene.Split('K');
-            modeType = "K";
         }
         Debug.Log("AAAA:" + levelToInt[0]);
         if (int.Parse(levelToInt[0]) < 10)

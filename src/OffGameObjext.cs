@@ -97,7 +97,6 @@ public class OffGameObjext : MonoBehaviour
         if (!over)
         {
             over = true;
-            var startBarSize = barImage.color.a;
             
                 for (float i = 1f; i >= 0; i -= 0.05f)
                 {

@@ -178,7 +178,6 @@ public class PlayerAnimatorController : MonoBehaviour
     IEnumerator EfadeIn(GameObject gameObject)
     {
         SpriteRenderer sp = gameObject.GetComponent<SpriteRenderer>();
-        Color defColor = sp.color;
         // Turns the sprite red and lowers alpha by 0.05 per frame, about 40 frames.
         for (float i = 1f; i >= -1f; i -= 0.05f)
         {
